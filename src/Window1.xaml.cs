@@ -227,7 +227,7 @@ namespace Launcher
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(GetString("CREATE_ERROR3") + ex.Message, GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR3"), ex.Message), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 // e.Cancel is left unset, so the window still closes after the warning.
                 return;
             }
@@ -248,7 +248,7 @@ namespace Launcher
             }
             catch (Exception ex)
             {    
-                System.Windows.Forms.MessageBox.Show(GetString("CREATE_ERROR4") + ex.Message, GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR4"), ex.Message), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 return;
             }
         }
@@ -325,8 +325,8 @@ namespace Launcher
                             }
                         }
                         
-                        if (System.Windows.Forms.MessageBox.Show( GetString("CREATE_UPDATE_TEXT1") + this.g_sVersion + "\n" + 
-                                             GetString("CREATE_UPDATE_TEXT2") + msg, GetString("CREATE_UPDATER_TITLE"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                        if (System.Windows.Forms.MessageBox.Show( String.Format(GetString("CREATE_UPDATE_TEXT1"), this.g_sVersion) + "\n" + 
+                                             String.Format(GetString("CREATE_UPDATE_TEXT2"), msg), GetString("CREATE_UPDATER_TITLE"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                         {
                             DownloadItems(mContentArray);
                             fdDMDisconnect();
@@ -348,7 +348,7 @@ namespace Launcher
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(GetString("CREATE_ERROR3") + ex.Message, GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR3"), ex.Message), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 return;
             }
         }
@@ -439,7 +439,7 @@ namespace Launcher
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(GetString("CREATE_ERROR3") + ex.Message, GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR3"), ex.Message), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 mErrorClose = true;
                 mBackgroundWorkerPatch.CancelAsync();
                 return;
@@ -455,7 +455,7 @@ namespace Launcher
             // is absent, the folder check is skipped.
             if( installDir != null && installDir.ToString() + "pc" != Directory.GetCurrentDirectory())
             {
-                System.Windows.Forms.MessageBox.Show(GetString("CREATE_ERROR2") + installDir.ToString() + "pc", GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR2"), installDir.ToString() + "pc"), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 mErrorClose = true;
                 mBackgroundWorkerPatch.CancelAsync();
                 return;
@@ -538,7 +538,7 @@ namespace Launcher
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(GetString("CREATE_ERROR3") + ex.Message, GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR3"), ex.Message), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 mErrorClose = true;
                 return;
             } 	
