@@ -108,6 +108,9 @@ namespace Launcher
         private bool mPatchAvailable;
         private bool mErrorClose;
 
+        // Kept here so that the callback handed to Connect3 is not collected while the core holds it.
+        private fdDMOnDisconnectCallBack mOnCloseCallback;
+
         /// <summary>
         /// One patch entry taken from the enumerated-patches XML.
         /// </summary>
@@ -328,7 +331,10 @@ namespace Launcher
                         if (System.Windows.Forms.MessageBox.Show( String.Format(GetString("CREATE_UPDATE_TEXT1"), this.g_sVersion) + "\n" + 
                                              String.Format(GetString("CREATE_UPDATE_TEXT2"), msg), GetString("CREATE_UPDATER_TITLE"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                         {
-                            DownloadItems(mContentArray);
+                            if (!DownloadItems(mContentArray))
+                            {
+                                System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR3"), "ItemInstallStartBatch"), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            }
                             fdDMDisconnect();
                             Close();
                         }
@@ -440,6 +446,7 @@ namespace Launcher
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(String.Format(GetString("CREATE_ERROR3"), ex.Message), GetString("CREATE_ERROR_HEADER"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                regKeyJTT.Close();
                 mErrorClose = true;
                 mBackgroundWorkerPatch.CancelAsync();
                 return;
@@ -449,6 +456,7 @@ namespace Launcher
             // Check if Launcher is In the right folder
             //
             object installDir = regKeyJTT.GetValue("Install Dir");
+            regKeyJTT.Close();
             // "pc" is appended without a separator, so Install Dir must end with one. For example,
             // "C:\Games\Create\" + "pc" gives "C:\Games\Create\pc". The comparison is ordinal and
             // case-sensitive, so a case or trailing-separator difference fails it. When the value
@@ -472,9 +480,10 @@ namespace Launcher
                 // The buffer holds 21 characters while 20 is passed as the maximum, leaving room
                 // for the terminating null.
                 StringBuilder sConnectionStateItemHandle_ret = new StringBuilder(21, 21);
+                mOnCloseCallback = new fdDMOnDisconnectCallBack(OnCloseCallback);
                 bool bCoreConnect = fdDMConnect3(out eConnResponse, new StringBuilder(g_sDMServerAddr), new StringBuilder(g_sUILocale),
                                                    new StringBuilder(g_sAPMLocale), new StringBuilder("Create"), out rllClientGUID_ret_opt,
-                                                   new StringBuilder(""), sConnectionStateItemHandle_ret, 20, new fdDMOnDisconnectCallBack(OnCloseCallback));
+                                                   new StringBuilder(""), sConnectionStateItemHandle_ret, 20, mOnCloseCallback);
 
                 string sConnectionStateItemHandle = sConnectionStateItemHandle_ret.ToString();
 
