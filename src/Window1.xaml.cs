@@ -196,7 +196,7 @@ namespace Launcher
             try
             {
                 // Make sure a basic string returns
-                string strManagerCheck = this.GetString("CREATE_ERROR1");
+                this.GetString("CREATE_ERROR1");
             }
             catch
             {
@@ -213,8 +213,7 @@ namespace Launcher
         public string GetString(string lStringID)
         {
             // A key that is not in the resources yields null.
-            string loStr = this.myResourceManager.GetString(lStringID, Thread.CurrentThread.CurrentUICulture);
-            return loStr;
+            return this.myResourceManager.GetString(lStringID, Thread.CurrentThread.CurrentUICulture);
         }
 
         /* Disconnects from the Core when the user closes Create Updater
@@ -428,7 +427,7 @@ namespace Launcher
                 // The relative path resolves against the current directory, which is read here
                 // before the folder check further down.
                 xDoc.Load("launcher.xml");
-                XmlElement rootNode; rootNode = xDoc.DocumentElement;
+                XmlElement rootNode = xDoc.DocumentElement;
                 XmlNodeList nodeListServerAddr = rootNode.GetElementsByTagName("server_addr");
                 // Item(0) is null when a tag is missing, so InnerText throws. The catch below then
                 // shows CREATE_ERROR3 and closes. All five elements are required, and the first
@@ -485,8 +484,6 @@ namespace Launcher
                                                    new StringBuilder(g_sAPMLocale), new StringBuilder("Create"), out rllClientGUID_ret_opt,
                                                    new StringBuilder(""), sConnectionStateItemHandle_ret, 20, mOnCloseCallback);
 
-                string sConnectionStateItemHandle = sConnectionStateItemHandle_ret.ToString();
-
                 if (!bCoreConnect)
                 {
                     // A failed connect jumps straight to 100 without touching mPatchAvailable,
@@ -505,12 +502,11 @@ namespace Launcher
                 // 8 * 1024 = 8192 characters, and the core is told the buffer is that long.
                 int iAvailPatchesXMLMaxLen = 8 * 1024;
                 StringBuilder sAvailPatchesXML = new StringBuilder(iAvailPatchesXMLMaxLen, iAvailPatchesXMLMaxLen);
-                string sAvailPatchesXML_l = null;
 
                 bCoreConnect = fdDMItemEnumPatches(new StringBuilder(""), new StringBuilder(g_sContentId), new StringBuilder(g_sVersion),
                                                      sAvailPatchesXML, iAvailPatchesXMLMaxLen);
 
-                sAvailPatchesXML_l = sAvailPatchesXML.ToString();
+                string sAvailPatchesXML_l = sAvailPatchesXML.ToString();
 
                 if (!bCoreConnect)
                 {
@@ -611,9 +607,8 @@ namespace Launcher
 							    }
 								if(attribute.Name.ToString() == "Required")
 							    {
-								    string sRequired = attribute.Value.ToString();
 									// Only the exact text "1" marks a patch as required.
-									contentItem.m_bRequiredPatch = (sRequired == "1");
+									contentItem.m_bRequiredPatch = (attribute.Value == "1");
 							    }
                                 if(attribute.Name.ToString() == "Version")
 						        {
@@ -641,8 +636,7 @@ namespace Launcher
             {
                 foreach (ContentItem item in this.mContentArray)
                 {
-                    string installItem = "<installItem ContentId=\"" + item.m_sContentId + "\"/>";
-                    sInstallContentManifestXML += installItem;
+                    sInstallContentManifestXML += "<installItem ContentId=\"" + item.m_sContentId + "\"/>";
                     iInstallItemCount++;
                 }
             }
