@@ -384,7 +384,7 @@ namespace Launcher
             {
                 OutputText.Text = GetString("CREATE_PROGRESS2");
             }
-            else if (i >= 00)
+            else if (i >= 0)
             {
                 OutputText.Text = GetString("CREATE_PROGRESS1");
             }
@@ -572,9 +572,9 @@ namespace Launcher
 
 				    foreach(XmlAttribute attribute in patchTargetChild.Attributes)
 				    {
-					    if(attribute.Name.ToString() == "TargetContentId")
+					    if(attribute.Name == "TargetContentId")
 					    {
-                            sParentContentId = attribute.Value.ToString();
+                            sParentContentId = attribute.Value;
 					    }
 
 				    }
@@ -597,22 +597,22 @@ namespace Launcher
 
 							foreach(XmlAttribute attribute in patchItem.Attributes)
 						    {
-							    if(attribute.Name.ToString() == "PatchContentId")
+							    if(attribute.Name == "PatchContentId")
 							    {
-                                    contentItem.m_sContentId = attribute.Value.ToString();
+                                    contentItem.m_sContentId = attribute.Value;
 							    }
-                                if(attribute.Name.ToString() == "Description")
+                                if(attribute.Name == "Description")
 							    {
-                                    contentItem.m_sDesc = attribute.Value.ToString();	
+                                    contentItem.m_sDesc = attribute.Value;	
 							    }
-								if(attribute.Name.ToString() == "Required")
+								if(attribute.Name == "Required")
 							    {
 									// Only the exact text "1" marks a patch as required.
 									contentItem.m_bRequiredPatch = (attribute.Value == "1");
 							    }
-                                if(attribute.Name.ToString() == "Version")
+                                if(attribute.Name == "Version")
 						        {
-                                    contentItem.m_PatchItemVersion = attribute.Value.ToString();
+                                    contentItem.m_PatchItemVersion = attribute.Value;
                                 }				
 							}
                             mContentArray.Add(contentItem);
